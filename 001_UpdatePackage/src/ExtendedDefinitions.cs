@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 
 namespace UpdatePackage
 {
@@ -48,6 +49,7 @@ namespace UpdatePackage
     /// <summary>
     /// Win32 LUID layout: unsigned low half first, then signed high half.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto, Pack = 1)]
     public struct LUID
     {
         public UInt32 LowPart;
@@ -58,6 +60,7 @@ namespace UpdatePackage
     /// Follows the Win32 TOKEN_PRIVILEGES layout with its array flattened to one LUID and
     /// attributes pair, so it carries exactly one privilege; keep field order and widths unchanged.
     /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto, Pack = 1)]
     public struct TOKEN_PRIVILEGES
     {
         public UInt32 PrivilegeCount;

@@ -1,0 +1,18 @@
+#!/bin/sh
+# Builds both programs and the stand-ins, then runs the tests under Xvfb.
+# Run as root on a fresh Debian machine, it first installs what the build and the tests need.
+set -e
+cd "$(dirname "$0")"
+
+if [ "$(id -u)" = 0 ]; then
+  apt-get update
+  DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends \
+    mono-devel xvfb xauth make gcc libc6-dev
+fi
+
+make -C stubs/winapi
+dotnet build tests/UpdatePackage.Tests/UpdatePackage.Tests.csproj
+
+W="$PWD/stubs/winapi/build"
+MONO_IOMAP=all LD_PRELOAD="$W/libwinapi.so" LD_LIBRARY_PATH="$W" \
+  xvfb-run -a dotnet test --no-build tests/UpdatePackage.Tests/UpdatePackage.Tests.csproj
