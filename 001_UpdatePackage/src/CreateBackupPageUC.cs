@@ -769,6 +769,7 @@ namespace UpdatePackage
             this.Controls.Add(this.m_radBackupNo);
             this.Controls.Add(this.m_radBackupYes);
             this.Name = "CreateBackupPageUC";
+            this.Size = new System.Drawing.Size(640, 300);
             this.Load += new System.EventHandler(this.CreateBackupPageUC_Load);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -464,7 +464,7 @@ namespace UpdatePackage
       // m_lblCurrentVersionVersion
       // 
       this.m_lblCurrentVersionVersion.AutoSize = true;
-      this.m_lblCurrentVersionVersion.Location = new System.Drawing.Point(143, 130);
+      this.m_lblCurrentVersionVersion.Location = new System.Drawing.Point(505, 130);
       this.m_lblCurrentVersionVersion.Name = "m_lblCurrentVersionVersion";
       this.m_lblCurrentVersionVersion.Size = new System.Drawing.Size(25, 13);
       this.m_lblCurrentVersionVersion.TabIndex = 5;
@@ -473,7 +473,7 @@ namespace UpdatePackage
       // m_lblCurrentVersionDate
       // 
       this.m_lblCurrentVersionDate.AutoSize = true;
-      this.m_lblCurrentVersionDate.Location = new System.Drawing.Point(203, 130);
+      this.m_lblCurrentVersionDate.Location = new System.Drawing.Point(550, 130);
       this.m_lblCurrentVersionDate.Name = "m_lblCurrentVersionDate";
       this.m_lblCurrentVersionDate.Size = new System.Drawing.Size(25, 13);
       this.m_lblCurrentVersionDate.TabIndex = 6;
@@ -493,7 +493,7 @@ namespace UpdatePackage
       // 
       this.m_lblUpdateVersionVersion.AutoSize = true;
       this.m_lblUpdateVersionVersion.ForeColor = System.Drawing.Color.Blue;
-      this.m_lblUpdateVersionVersion.Location = new System.Drawing.Point(143, 150);
+      this.m_lblUpdateVersionVersion.Location = new System.Drawing.Point(505, 150);
       this.m_lblUpdateVersionVersion.Name = "m_lblUpdateVersionVersion";
       this.m_lblUpdateVersionVersion.Size = new System.Drawing.Size(25, 13);
       this.m_lblUpdateVersionVersion.TabIndex = 8;
@@ -503,7 +503,7 @@ namespace UpdatePackage
       // 
       this.m_lblUpdateVersionDate.AutoSize = true;
       this.m_lblUpdateVersionDate.ForeColor = System.Drawing.Color.Blue;
-      this.m_lblUpdateVersionDate.Location = new System.Drawing.Point(203, 150);
+      this.m_lblUpdateVersionDate.Location = new System.Drawing.Point(550, 150);
       this.m_lblUpdateVersionDate.Name = "m_lblUpdateVersionDate";
       this.m_lblUpdateVersionDate.Size = new System.Drawing.Size(25, 13);
       this.m_lblUpdateVersionDate.TabIndex = 9;

@@ -166,6 +166,7 @@ namespace UpdatePackage {
             this.Controls.Add(this.m_lblCurrentFileInProgressLabel);
             this.Controls.Add(this.m_lblUpdatingTheSoftware);
             this.Name = "UpdateProgressPageUC";
+            this.Size = new System.Drawing.Size(640, 300);
             ((System.ComponentModel.ISupportInitialize)(this.m_picCreatingBackup)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_picCopyingNewFiles)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.m_picFinalizingUpdate)).EndInit();
