@@ -11,6 +11,7 @@ if [ "$(id -u)" = 0 ]; then
 fi
 
 make -C stubs/winapi
+stubs/ngen/install.sh
 dotnet build tests/UpdatePackage.Tests/UpdatePackage.Tests.csproj
 
 W="$PWD/stubs/winapi/build"

@@ -77,7 +77,9 @@ namespace UpdatePackage
       m_lblUpdateVersionDate.Text = UpdateConfiguration.UpdateDate;
 
       // Preselect the default installation directory if it exists on the machine
-      string strInstallationDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "LanteRa 6.1");
+      // The path is made absolute: where the Program Files folder is empty (Mono), the folder lies
+      // below the working folder, and the backup page reads its drive's free space from it.
+      string strInstallationDirectory = Path.GetFullPath(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), "LanteRa 6.1"));
       // The dialog starts at the default path even if that directory does not exist.
       m_FolderBrowserDialog.SelectedPath = strInstallationDirectory;
       if (true == Directory.Exists(strInstallationDirectory))
