@@ -1133,6 +1133,8 @@ namespace UpdatePackage
 			{
 				m_FilesAndFoldersToProceed += UpdateConfiguration.alFilesToBackupFromNcInstallDir.Count;
 				m_FilesAndFoldersToProceed += UpdateConfiguration.alFilesToBackupFromNcConfigDir.Count;
+				// CreateBackup also counts the creation of the backup folder.
+				m_FilesAndFoldersToProceed++;
 			}
 
 
@@ -1324,8 +1326,8 @@ namespace UpdatePackage
 			}
 
 
-			// The progress bar maximum is the sum of backup entries, update items and items to
-			// precompile. Example: 10 + 40 + 25 gives 75.
+			// The progress bar maximum is the sum of the backup folder and backup entries, update
+			// items and items to precompile. Example: 1 + 10 + 40 + 25 gives 76.
 			m_FilesAndFoldersToProceed += UpdateConfiguration.alNGenItems.Count;
 			m_UpdateProgressPageUC.m_pbarUpdateProgress.Maximum = m_FilesAndFoldersToProceed;
 			m_CurrentProgressValue = 0;

@@ -22,6 +22,7 @@ namespace UpdatePackage.Tests
       MessageBoxes boxes = null;
       Ui.Run(() =>
       {
+        CultureInfo uiCulture = Thread.CurrentThread.CurrentUICulture;
         Thread.CurrentThread.CurrentUICulture = new CultureInfo(culture);
         boxes = new MessageBoxes(answer);
         boxes.OnForm = form =>
@@ -39,8 +40,12 @@ namespace UpdatePackage.Tests
             drive(wizard);
           }
         };
-        Ui.Call(typeof(Program), "Main", new object[] { new string[0] });
-        boxes.Dispose();
+        try { Ui.Call(typeof(Program), "Main", new object[] { new string[0] }); }
+        finally
+        {
+          boxes.Dispose();
+          Thread.CurrentThread.CurrentUICulture = uiCulture;
+        }
       });
       return boxes;
     }

@@ -19,20 +19,46 @@ namespace UpdatePackage.Tests
   {
     private const BindingFlags Members = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
 
+    private static readonly System.Collections.Concurrent.BlockingCollection<Action> s_Work = new System.Collections.Concurrent.BlockingCollection<Action>();
+
+    /// <summary>
+    /// Runs the body on the one UI thread of the tests: Mono's Windows Forms posts the
+    /// BackgroundWorker's events to the thread that first used it.
+    /// </summary>
     public static void Run(Action body)
     {
       Exception error = null;
-      Thread thread = new Thread(() =>
+      using (ManualResetEventSlim done = new ManualResetEventSlim())
       {
-        try { body(); }
-        catch (Exception ex) { error = ex; }
-      });
-      thread.SetApartmentState(ApartmentState.STA);
-      thread.Start();
-      if (!thread.Join(TimeSpan.FromMinutes(3)))
-        throw new TimeoutException("The UI thread did not end.");
+        s_Work.Add(() =>
+        {
+          try { body(); }
+          catch (Exception ex) { error = ex; }
+          finally
+          {
+            // A failed test leaves no window behind for the next one.
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+              form.Dispose();
+            done.Set();
+          }
+        });
+        if (!done.Wait(TimeSpan.FromMinutes(3)))
+          throw new TimeoutException("The UI thread did not end.");
+      }
       if (null != error)
         throw new Exception("UI thread failed: " + error.Message, error);
+    }
+
+    static Ui()
+    {
+      Thread thread = new Thread(() =>
+      {
+        foreach (Action work in s_Work.GetConsumingEnumerable())
+          work();
+      });
+      thread.IsBackground = true;
+      thread.SetApartmentState(ApartmentState.STA);
+      thread.Start();
     }
 
     /// <summary>Pumps messages until the condition holds.</summary>
@@ -203,6 +229,15 @@ namespace UpdatePackage.Tests
       UpdateConfiguration.versionOldNcExe = null;
       Globals.m_AskForSystemRestart = false;
       LocalizationHelper.WizardLanguage = WizardLanguageInfo.English;
+    }
+
+    /// <summary>Runs the action with the ngen.exe stand-in moved out of the runtime folder.</summary>
+    public static void WithoutNgen(Action action)
+    {
+      string ngen = Path.Combine(RuntimeEnvironment.GetRuntimeDirectory(), "ngen.exe");
+      File.Move(ngen, ngen + ".away");
+      try { action(); }
+      finally { File.Move(ngen + ".away", ngen); }
     }
 
     public static string Run(string file, string arguments)
