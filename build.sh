@@ -6,13 +6,16 @@ cd "$(dirname "$0")"
 
 if [ "$(id -u)" = 0 ]; then
   apt-get update
-  DEBIAN_FRONTEND=noninteractive apt-get install -y --no-install-recommends \
-    mono-devel xvfb xauth make gcc libc6-dev
+  DEBIAN_FRONTEND=noninteractive apt-get install -y \
+    mono-devel xvfb xauth make gcc libc6-dev cups printer-driver-cups-pdf
 fi
 
 make -C stubs/winapi
 stubs/ngen/install.sh
 dotnet build tests/UpdatePackage.Tests/UpdatePackage.Tests.csproj
+
+# Printing needs a printer: the PDF printer of CUPS.
+./start-printer.sh
 
 W="$PWD/stubs/winapi/build"
 MONO_IOMAP=all LD_PRELOAD="$W/libwinapi.so" LD_LIBRARY_PATH="$W" \

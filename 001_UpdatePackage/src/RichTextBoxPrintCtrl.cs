@@ -19,8 +19,18 @@ namespace UpdatePackage
       int charactersFitted;
       int linesFilled;
 
-      e.Graphics.MeasureString(strText, Font, e.MarginBounds.Size, StringFormat.GenericDefault, out charactersFitted, out linesFilled);
-      e.Graphics.DrawString(strText.Substring(0, charactersFitted), Font, Brushes.Black, e.MarginBounds, StringFormat.GenericDefault);
+      // The margins are in hundredths of an inch. The text is measured and drawn in points, the
+      // unit in which Mono's printer graphics measure and draw alike.
+      e.Graphics.PageUnit = GraphicsUnit.Point;
+      Rectangle margins = e.MarginBounds;
+      RectangleF area = new RectangleF(margins.X * 0.72f, margins.Y * 0.72f, margins.Width * 0.72f, margins.Height * 0.72f);
+
+      // Only whole lines count as printed; a line that does not fit goes to the next page.
+      using(StringFormat format = new StringFormat(StringFormatFlags.LineLimit))
+      {
+        e.Graphics.MeasureString(strText, Font, area.Size, format, out charactersFitted, out linesFilled);
+        e.Graphics.DrawString(strText.Substring(0, charactersFitted), Font, Brushes.Black, area, format);
+      }
 
       return charFrom + charactersFitted;
     }

@@ -351,6 +351,7 @@ namespace UpdatePackage
           // 
           // m_PrintDialog
           // 
+          this.m_PrintDialog.Document = this.m_PrintDocument;
           this.m_PrintDialog.UseEXDialog = true;
           // 
           // m_PrintDocument
