@@ -7,7 +7,7 @@ cd "$(dirname "$0")"
 if [ "$(id -u)" = 0 ]; then
   apt-get update
   DEBIAN_FRONTEND=noninteractive apt-get install -y \
-    mono-devel xvfb xauth make gcc libc6-dev cups printer-driver-cups-pdf
+    mono-devel xvfb xauth make gcc libc6-dev procps cups printer-driver-cups-pdf
 fi
 
 make -C stubs/winapi

@@ -18,11 +18,6 @@ namespace UpdatePackage
     /// </summary>
     public event EventHandler ValueChanged;
 
-    public CustomProgressBar()
-    {
-      SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
-    }
-
     /// <summary>
     /// Gets or sets the upper bound of Value.
     /// </summary>
