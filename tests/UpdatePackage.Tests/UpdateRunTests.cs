@@ -20,13 +20,11 @@ namespace UpdatePackage.Tests
 
     /// <summary>
     /// Clicks Next until the update starts, then waits for its end. Returns the progress values
-    /// that the run reported, recorded before the form hands each to the bar, and then the bar's
-    /// Maximum.
+    /// that the run reported, recorded before the form hands each to the bar.
     /// </summary>
     private static List<int> RunUpdate(UpdateWizardForm form)
     {
       List<int> values = new List<int>();
-      CustomProgressBar bar = Ui.Get<CustomProgressBar>(Progress(form), "m_pbarUpdateProgress");
       BackgroundWorker worker = Ui.Get<BackgroundWorker>(form, "m_backgroundWorker");
       FieldInfo handlers = typeof(BackgroundWorker).GetField("ProgressChanged", BindingFlags.NonPublic | BindingFlags.Instance);
       ProgressChangedEventHandler record = (sender, e) => values.Add(((ProgressData)e.UserState).ProgressValue);
@@ -40,7 +38,6 @@ namespace UpdatePackage.Tests
       }
       Ui.PumpUntil(() => Ui.Get<bool>(form, "m_UpdateFinished") && !worker.IsBusy);
       Ui.Pump();
-      values.Add(bar.Maximum);
       return values;
     }
 
@@ -58,6 +55,7 @@ namespace UpdatePackage.Tests
         UpdateWizardForm wizard = null;
         string[] result = null;
         List<int> progress = null;
+        int maximum = 0;
         string restartRequest = null;
         string ngenOutput = Native.Capture(1, () => restartRequest = Native.Capture(2, () =>
           boxes = StartupTests.RunMain("en-US", text => DialogResult.Yes, form =>
@@ -67,14 +65,14 @@ namespace UpdatePackage.Tests
             wizard = form;
             progress = RunUpdate(form);
             object page = Progress(form);
-            result = new[] { Ui.Text(page, "m_lblUpdatingTheSoftware"), Ui.Text(page, "m_lblUpdateProgressPercentage"), Ui.Text(page, "m_lblCurrentFileInProgressValue") };
-            result = result.Concat(new[] { Ui.Text(page, "m_lblCreatingBackup"), Ui.Text(page, "m_lblCopyingNewFiles"), Ui.Text(page, "m_lblFinalizingUpdate") }).ToArray();
+            maximum = Ui.Get<CustomProgressBar>(page, "m_pbarUpdateProgress").Maximum;
+            result = new[] { Ui.Text(page, "m_lblUpdatingTheSoftware"), Ui.Text(page, "m_lblUpdateProgressPercentage"), Ui.Text(page, "m_lblCurrentFileInProgressValue"),
+                             Ui.Text(page, "m_lblCreatingBackup"), Ui.Text(page, "m_lblCopyingNewFiles"), Ui.Text(page, "m_lblFinalizingUpdate") };
             Ui.Get<Button>(form, "m_btnCancel").PerformClick();
           })));
 
         // Each step moved the bar on by one, up to its Maximum and not beyond.
-        int maximum = progress.Last();
-        Assert.Equal(Enumerable.Range(0, maximum + 1), progress.Take(progress.Count - 1).Distinct());
+        Assert.Equal(Enumerable.Range(0, maximum + 1), progress.Distinct());
         Assert.Equal(new[] { UpdateWizardFormResources.strUpdateFinishedSuccess_en, "100%", "- - -",
                              UpdateWizardFormResources.strCreatingBackupSuccess_en, UpdateWizardFormResources.strCopyingNewFilesSuccess_en,
                              UpdateWizardFormResources.strFinalizingUpdateSuccess_en }, result);
