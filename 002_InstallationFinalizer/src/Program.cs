@@ -55,6 +55,9 @@ namespace InstallationFinalizer
                         p.StartInfo.RedirectStandardError = true;
                         p.StartInfo.UseShellExecute = false;
                         p.Start();
+                        // Reading ngen's error output before waiting keeps a full pipe from
+                        // blocking ngen, and shows its errors.
+                        Console.Write(p.StandardError.ReadToEnd());
                         p.WaitForExit();
                         p.Close();
                         p.Dispose();
@@ -80,16 +83,16 @@ namespace InstallationFinalizer
             Console.WriteLine("***");
             Process p = new Process();
             p.StartInfo.FileName = m_NgenFileLocation;
-            // Command-line arguments are joined with single spaces and passed to ngen as they are,
-            // without added quotes.
-            p.StartInfo.Arguments = string.Join(" ", cmdLineArgs);
+            // Each command-line argument is quoted, so one with spaces reaches ngen as one argument.
+            p.StartInfo.Arguments = "\"" + string.Join("\" \"", cmdLineArgs) + "\"";
             p.StartInfo.RedirectStandardError = true;
             p.StartInfo.UseShellExecute = false;
             try
             {
                 p.Start();
-                p.WaitForExit();
+                // The error output is read before waiting, so a full pipe cannot block ngen.
                 Console.WriteLine(p.StandardError.ReadToEnd());
+                p.WaitForExit();
                 // The exit code is printed so the caller can see whether ngen succeeded.
                 Console.WriteLine("INFO: NGen exit code: " + p.ExitCode.ToString());
                 p.Close();
@@ -200,7 +203,7 @@ namespace InstallationFinalizer
                     // The parent folder must be named exactly Tools.
                     if ("Tools" != exeName)
                     {
-                        Console.WriteLine("ERROR: " + exeName);
+                        Console.WriteLine("ERROR: " + m_ErrorMsgWrongPath);
                         return;
                     }
 

@@ -36,6 +36,8 @@ namespace UpdatePackage.Tests
       {
         StringBuilder output = new StringBuilder();
         string line;
+        // A tool that hangs is ended, so that its test fails instead of waiting for ever.
+        using (new System.Threading.Timer(_ => { try { process.Kill(); } catch (InvalidOperationException) { } }, null, 60000, -1))
         while (null != (line = process.StandardOutput.ReadLine()))
         {
           output.AppendLine(line);
@@ -61,7 +63,10 @@ namespace UpdatePackage.Tests
     {
       using (Installation installation = new Installation())
       {
+        // ngen's errors on a file that is no assembly are shown.
+        File.WriteAllText(Path.Combine(installation.Dir, "Broken.dll"), "no assembly");
         string output = Finalize(ToolFolder(installation));
+        Assert.Contains("Error: the file " + Path.Combine(installation.Dir, "Broken.dll") + " is not a .NET assembly.", output);
 
         Assert.StartsWith("LanteRa - InstallationFinalizer - Version ", output);
         Assert.Contains("INFO: This user profile has the necessary Administrator privileges.", output);
@@ -82,6 +87,17 @@ namespace UpdatePackage.Tests
         Assert.Contains("Error: the file " + Path.Combine(installation.Dir, "Help", "LanteRa.txt") + " is not a .NET assembly.", output);
         Assert.Contains("INFO: NGen exit code: 3", output);
         Assert.DoesNotContain("Installing assembly", output);
+
+        // A path with spaces, quoted as one argument, reaches ngen as one argument.
+        output = Finalize(ToolFolder(installation), "install \"" + Path.Combine(installation.Dir, "DorroLin.exe") + "\"");
+        Assert.Contains("Installing assembly " + Path.Combine(installation.Dir, "DorroLin.exe"), output);
+        Assert.Contains("INFO: NGen exit code: 0", output);
+
+        // Error output larger than a pipe holds is printed whole.
+        string many = string.Join(" ", Enumerable.Range(0, 7000).Select(i => "argument" + i));
+        output = Finalize(ToolFolder(installation), "display " + many);
+        Assert.Contains("Error: unknown command: display " + many, output);
+        Assert.Contains("INFO: NGen exit code: 1", output);
       }
     }
 
