@@ -287,6 +287,12 @@ namespace UpdatePackage
             components.Dispose();
           }
 
+          // The print control is not on the page, so the page's controls do not dispose it.
+          if(disposing && (null != m_rtbPrint))
+          {
+            m_rtbPrint.Dispose();
+          }
+
           base.Dispose(disposing);
         }
 

@@ -144,7 +144,7 @@ namespace UpdatePackage
           m_lblUpdateVersionLabel.Text = UpdateDirectoryPageResources.strUpdateVersionLabel_de;
           // IsConfigurationValid overwrites this text with a formatted message whenever it gets
           // past the file checks.
-          m_lblError.Text = UpdateDirectoryPageResources.strUpdateNotForSelectedVersion_de;
+          m_lblError.Text = string.Format(UpdateDirectoryPageResources.strUpdateNotForSelectedVersion_de, UpdateConfiguration.MinimumVersion);
           m_FolderBrowserDialog.Description = UpdateDirectoryPageResources.strSelectDirectory_de;
           break;
         default:
@@ -153,7 +153,7 @@ namespace UpdatePackage
           m_btnBrowse.Text = UpdateDirectoryPageResources.strBrowse_en;
           m_lblCurrentVersionLabel.Text = UpdateDirectoryPageResources.strCurrentVersionLabel_en;
           m_lblUpdateVersionLabel.Text = UpdateDirectoryPageResources.strUpdateVersionLabel_en;
-          m_lblError.Text = UpdateDirectoryPageResources.strUpdateNotForSelectedVersion_en;
+          m_lblError.Text = string.Format(UpdateDirectoryPageResources.strUpdateNotForSelectedVersion_en, UpdateConfiguration.MinimumVersion);
           m_FolderBrowserDialog.Description = UpdateDirectoryPageResources.strSelectDirectory_en;
           break;
       }// switch
@@ -263,18 +263,18 @@ namespace UpdatePackage
         m_lblError.Visible = true;
         return false;
       }
-      // Only the build part of the minimum version is checked. With a minimum of 6.1.4, an
-      // installed 6.1.3 fails here.
+      // The installed version must not be older than the minimum version. With a minimum of
+      // 6.1.4, an installed 6.1.3 fails here and an installed 6.2.0 passes.
       string strMinimumVersion = m_RegExVersionNumber.Match(UpdateConfiguration.MinimumVersion).Value;
       Version minimumVersion = new Version(strMinimumVersion);
-      if(BuildPart < minimumVersion.Build)
+      if(new Version(MajorPart, MinorPart, BuildPart) < new Version(minimumVersion.Major, minimumVersion.Minor, minimumVersion.Build))
       {
         m_picError.Visible = true;
         m_lblError.Visible = true;
         return false;
       }
-      // Build version of NC installation must be less or equal the update version
-      else if (updateVersion.Build < BuildPart)
+      // Version of NC installation must be less or equal the update version
+      else if (updateVersion < new Version(MajorPart, MinorPart, BuildPart))
       {
         m_picError.Visible = true;
         m_lblError.Visible = true;

@@ -72,6 +72,27 @@ namespace UpdatePackage.Tests
       }
     }
 
+    [Theory]
+    [InlineData("6.1.5", "6.2.0")] // an update of a newer minor version with a lower build part
+    [InlineData("6.2.0", "6.2.0")] // an installation above the minimum with a lower build part
+    public void DirectoryPageComparesWholeVersionsWithTheMinimumAndTheUpdate(string installed, string update)
+    {
+      using (new Installation(installed))
+      {
+        Ui.Run(() =>
+        {
+          UpdateWizardForm form = WizardTests.Open();
+          UpdateConfiguration.UpdateVersion = update;
+          Ui.Get<Button>(form, "m_btnNext").PerformClick();
+          Ui.Pump();
+
+          Assert.False(Ui.Get<Control>(Ui.Get<object>(form, "m_UpdateDirectoryPageUC"), "m_lblError").Visible);
+          Assert.True(Ui.Get<Button>(form, "m_btnNext").Enabled);
+          form.Close();
+        });
+      }
+    }
+
     [Fact]
     public void BrowsePicksAnotherInstallationAndTellsTheBackupPage()
     {

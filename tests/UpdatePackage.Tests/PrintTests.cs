@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Printing;
+using System.Windows.Forms;
 using Xunit;
 
 namespace UpdatePackage.Tests
@@ -55,6 +56,44 @@ namespace UpdatePackage.Tests
           Assert.Equal(text.TextLength, first[first.Count - 1]);
           // A second print starts again at the first character.
           Assert.Equal(first, pageEnds);
+          form.Close();
+        });
+      }
+    }
+
+    [Fact]
+    public void PrintPrintsWithTheSettingsChosenInThePrintDialog()
+    {
+      using (new Installation())
+      {
+        Ui.Run(() =>
+        {
+          UpdateWizardForm form = WizardTests.Open();
+          StartPageUC start = Ui.Get<StartPageUC>(form, "m_StartPageUC");
+          PrintDialog dialog = Ui.Get<PrintDialog>(start, "m_PrintDialog");
+          PrintDocument document = Ui.Get<PrintDocument>(start, "m_PrintDocument");
+          document.PrintController = new BitmapPrintController();
+          List<short> copies = new List<short>();
+          document.PrintPage += (sender, e) => copies.Add(document.PrinterSettings.Copies);
+          Assert.True(Ui.Get<Button>(start, "m_btnPrint").Enabled);
+
+          // The dialog is answered with two copies.
+          using (MessageBoxes boxes = new MessageBoxes(text => DialogResult.OK))
+          {
+            boxes.OnForm = shown =>
+            {
+              if (shown.Modal)
+              {
+                dialog.PrinterSettings.Copies = 2;
+                shown.DialogResult = DialogResult.OK;
+              }
+            };
+            Ui.Get<Button>(start, "m_btnPrint").PerformClick();
+            Ui.Pump();
+            Assert.Empty(boxes.Texts);
+          }
+          Assert.NotEmpty(copies);
+          Assert.All(copies, count => Assert.Equal(2, count));
           form.Close();
         });
       }
