@@ -267,14 +267,15 @@ namespace UpdatePackage
       // 6.1.4, an installed 6.1.3 fails here and an installed 6.2.0 passes.
       string strMinimumVersion = m_RegExVersionNumber.Match(UpdateConfiguration.MinimumVersion).Value;
       Version minimumVersion = new Version(strMinimumVersion);
-      if(new Version(MajorPart, MinorPart, BuildPart) < new Version(minimumVersion.Major, minimumVersion.Minor, minimumVersion.Build))
+      Version installedVersion = new Version(MajorPart, MinorPart, BuildPart);
+      if(installedVersion < new Version(minimumVersion.Major, minimumVersion.Minor, minimumVersion.Build))
       {
         m_picError.Visible = true;
         m_lblError.Visible = true;
         return false;
       }
       // Version of NC installation must be less or equal the update version
-      else if (updateVersion < new Version(MajorPart, MinorPart, BuildPart))
+      else if (updateVersion < installedVersion)
       {
         m_picError.Visible = true;
         m_lblError.Visible = true;
