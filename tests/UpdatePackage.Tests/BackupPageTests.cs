@@ -6,7 +6,7 @@ using Xunit;
 namespace UpdatePackage.Tests
 {
   /// <summary>
-  /// The backup page (W5).
+  /// The backup page.
   /// </summary>
   public class BackupPageTests
   {

@@ -6,7 +6,7 @@ using Xunit;
 namespace UpdatePackage.Tests
 {
   /// <summary>
-  /// The installation directory page (W4).
+  /// The installation directory page.
   /// </summary>
   public class DirectoryPageTests
   {

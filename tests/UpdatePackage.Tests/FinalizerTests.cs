@@ -8,7 +8,7 @@ using Xunit;
 namespace UpdatePackage.Tests
 {
   /// <summary>
-  /// InstallationFinalizer.exe, run as a process from the installation's tool folder (F1 to F3).
+  /// InstallationFinalizer.exe, run as a process from the installation's tool folder.
   /// </summary>
   public class FinalizerTests
   {

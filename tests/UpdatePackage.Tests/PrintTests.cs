@@ -7,7 +7,7 @@ using Xunit;
 namespace UpdatePackage.Tests
 {
   /// <summary>
-  /// Printing the update description from the start page (W3).
+  /// Printing the update description from the start page.
   /// </summary>
   public class PrintTests
   {

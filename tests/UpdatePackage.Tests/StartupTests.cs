@@ -8,7 +8,7 @@ using Xunit;
 namespace UpdatePackage.Tests
 {
   /// <summary>
-  /// Program.Main: the wizard language and the start-up checks (W1).
+  /// Program.Main: the wizard language and the start-up checks.
   /// </summary>
   public class StartupTests
   {

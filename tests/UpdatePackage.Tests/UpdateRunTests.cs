@@ -11,7 +11,7 @@ using UpdatePackage.Properties;
 namespace UpdatePackage.Tests
 {
   /// <summary>
-  /// The update run on the progress page (W6) and the restart request after it (W7).
+  /// The update run on the progress page and the restart request after it.
   /// </summary>
   public class UpdateRunTests
   {

@@ -4,7 +4,7 @@ using Xunit;
 namespace UpdatePackage.Tests
 {
   /// <summary>
-  /// The wizard as Program.Main opens it: start page, language switch and navigation (W2, W8).
+  /// The wizard as Program.Main opens it: start page, language switch and navigation.
   /// </summary>
   public class WizardTests
   {
