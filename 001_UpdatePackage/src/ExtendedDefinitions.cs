@@ -31,7 +31,7 @@ namespace UpdatePackage
         German = 1
     }
 
-    public delegate void LanguageChagedDelegate();
+    public delegate void LanguageChangedDelegate();
 
     public struct ProgressData
     {

@@ -32,15 +32,15 @@ namespace UpdatePackage
     /// </summary>
     static Boolean IsAdminUser()
     {
-      WindowsIdentity indentity = WindowsIdentity.GetCurrent();
+      WindowsIdentity identity = WindowsIdentity.GetCurrent();
 
-      if(null != indentity)
+      if(null != identity)
       {
         try
         {
           // Any failure while building the principal or checking the role is treated as not an
           // administrator.
-          WindowsPrincipal    principal = new WindowsPrincipal(indentity);
+          WindowsPrincipal    principal = new WindowsPrincipal(identity);
 
           return principal.IsInRole(WindowsBuiltInRole.Administrator);
         }

@@ -15,7 +15,7 @@ namespace UpdatePackage
     public class StartPageUC : BasePageUC
     {
         /// <summary>Event handler for the wizard's language change event.</summary>
-        public LanguageChagedDelegate                   LanguageChaged;
+        public LanguageChangedDelegate                  LanguageChanged;
 
         private RichTextBoxPrintCtrl                    m_rtbPrint;
         private Int32                                   m_LastPrintedChar;
@@ -194,9 +194,9 @@ namespace UpdatePackage
             }
 
             // No call is made when no handler is attached.
-            if(null != LanguageChaged)
+            if(null != LanguageChanged)
             {
-              LanguageChaged();
+              LanguageChanged();
             }
           }
         }

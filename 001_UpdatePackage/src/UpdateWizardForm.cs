@@ -933,7 +933,7 @@ namespace UpdatePackage
 
 			m_StartPageUC = new StartPageUC();
 			// Switching language on the start page relabels the whole wizard.
-			m_StartPageUC.LanguageChaged += new LanguageChagedDelegate(this.UpdateLanguage);
+			m_StartPageUC.LanguageChanged += new LanguageChangedDelegate(this.UpdateLanguage);
 			m_StartPageUC.Dock = System.Windows.Forms.DockStyle.Fill;
 			m_StartPageUC.Visible = false;
 			
