@@ -21,7 +21,7 @@ namespace UpdatePackage
             if (!this.DesignMode)
             {
                 // wire up events
-                m_pbarUpdateProgress.ValueChanged += new EventHandler(m_pbarCustom_ValueChanged);
+                m_pbarUpdateProgress.ValueChanged += new EventHandler(m_pbarUpdateProgress_ValueChanged);
             }
         }
 
@@ -109,12 +109,12 @@ namespace UpdatePackage
         /// <summary>
         /// Handles progress bar value changed event, in order to update the percentage label.
         /// </summary>        
-        private void m_pbarCustom_ValueChanged(object sender, EventArgs e)
+        private void m_pbarUpdateProgress_ValueChanged(object sender, EventArgs e)
         {
             // The percentage is truncated, not rounded: Value 37 with Maximum 150 gives 24.67,
-            // which is shown as "24%". Both values are cast to double first, so the division keeps
-            // its fraction.
-            double dblPercentage = ((double)m_pbarUpdateProgress.Value / (double)m_pbarUpdateProgress.Maximum) * 100.0;
+            // which is shown as "24%". Value is cast to double first, so the division keeps its
+            // fraction.
+            double dblPercentage = ((double)m_pbarUpdateProgress.Value / m_pbarUpdateProgress.Maximum) * 100.0;
             m_lblUpdateProgressPercentage.Text = ((int)dblPercentage).ToString() + "%";
         }
 
