@@ -183,15 +183,15 @@ namespace UpdatePackage
             Double retval = 0;
 
             // retrieve files of all subdirectories
-            string[] dirs =
+            string[] files =
                 Directory.GetFiles(directory, "*.*",
                     SearchOption.AllDirectories);
 
             // process all files
-            foreach (string dir in dirs)
+            foreach (string file in files)
             {
                 // add file size
-                retval += GetFileSize(dir);
+                retval += GetFileSize(file);
             }
 
             // round number
@@ -330,20 +330,19 @@ namespace UpdatePackage
             }
 
             // update space needed label text
-            Double kBytesNeeded = 0;
+            Double megaBytesNeeded = 0;
             // Both file lists are cleared on every call, so a recalculation does not add entries
             // twice.
             UpdateConfiguration.alFilesToBackupFromNcInstallDir.Clear();
             // backup samples path always must be excluded
-            ArrayList alExclude = new ArrayList();
+            ArrayList alBackupDirectories = new ArrayList();
             // Everything below UpdateDirectory\prefix is left out, so earlier backups are not
-            // copied into the new one. alExclude collects the directories whose files are backed
-            // up.
+            // copied into the new one.
             string strExcludePath = Path.Combine(
                  UpdateConfiguration.UpdateDirectory,
                  UpdatePackage.Properties.UpdateWizardFormResources.strBackupDirPrefix);
             //  always include the update directory itself
-            alExclude.Add(UpdateConfiguration.UpdateDirectory);
+            alBackupDirectories.Add(UpdateConfiguration.UpdateDirectory);
             string[] strDirectories = Directory.GetDirectories(
                 UpdateConfiguration.UpdateDirectory, "*.*",
                 System.IO.SearchOption.AllDirectories);
@@ -351,14 +350,15 @@ namespace UpdatePackage
             {
                 // This is a plain text prefix test on the full path.
                 if (!theDir.StartsWith (strExcludePath))
-                    alExclude.Add (theDir);
+                    alBackupDirectories.Add (theDir);
             }
 
             string[] strFiles = null;
-            foreach (string theDir in alExclude)
+            foreach (string theDir in alBackupDirectories)
             {
                 // Only the files directly in each directory are taken. Subdirectories are handled
-                // through their own entries in alExclude, because the scan used AllDirectories.
+                // through their own entries in alBackupDirectories, because the scan used
+                // AllDirectories.
                 strFiles = Directory.GetFiles(theDir);
                 // A directory with no entries at all is listed itself so that it is recreated. A
                 // directory holding only subdirectories adds nothing of its own.
@@ -376,19 +376,19 @@ namespace UpdatePackage
             UpdateConfiguration.alFilesToBackupFromNcInstallDir.Sort();
 
             // determine consuming space within LanteRa installation directory
-            foreach (string strTemp in UpdateConfiguration.alFilesToBackupFromNcInstallDir)
+            foreach (string strEntry in UpdateConfiguration.alFilesToBackupFromNcInstallDir)
             {
                 // is a file ?
-                if (File.Exists(strTemp))
+                if (File.Exists(strEntry))
                 {
                     // The sum is in megabytes, as GetFileSize and GetDirectorySize return.
-                    kBytesNeeded += GetFileSize(strTemp);
+                    megaBytesNeeded += GetFileSize(strEntry);
                 }
-                else if (Directory.Exists(strTemp))
+                else if (Directory.Exists(strEntry))
                 {
                     // Directories reach this list only when they are empty, so this normally adds
                     // 0.
-                    kBytesNeeded += GetDirectorySize(strTemp);
+                    megaBytesNeeded += GetDirectorySize(strEntry);
                 }
             }
 
@@ -429,27 +429,27 @@ namespace UpdatePackage
 
                 // determine consuming space within LanteRa configuration
                 // directory
-                foreach (string strTemp in
+                foreach (string strEntry in
                 UpdateConfiguration.alFilesToBackupFromNcConfigDir)
                 {
                     // is a file ?
-                    if (File.Exists(strTemp))
+                    if (File.Exists(strEntry))
                     {
-                        kBytesNeeded += GetFileSize(strTemp);
+                        megaBytesNeeded += GetFileSize(strEntry);
                     }
-                    else if (Directory.Exists(strTemp))
+                    else if (Directory.Exists(strEntry))
                     {
-                        kBytesNeeded += GetDirectorySize(strTemp);
+                        megaBytesNeeded += GetDirectorySize(strEntry);
                     }
                 }
             }
 
             // update value
             m_SpaceNeeded =
-                System.Math.Round(kBytesNeeded, 0);
+                System.Math.Round(megaBytesNeeded, 0);
             // This test uses the unrounded sum, while m_SpaceNeeded is rounded. For example, 0.6
             // MB shows the "about one MB" text and still stores 1, while 0.4 stores 0.
-            if (1 > kBytesNeeded)
+            if (1 > megaBytesNeeded)
             {
                 switch (LocalizationHelper.WizardLanguage)
                 {
