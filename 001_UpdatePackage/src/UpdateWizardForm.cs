@@ -44,7 +44,7 @@ namespace UpdatePackage
 		/// <summary>
 		/// Target path of the file copied last.
 		/// </summary>
-		private string m_TempFileName;
+		private string m_TargetFileName;
 		private string m_ErrorMessage;
 
 		private UpdateDirectoryPageUC m_UpdateDirectoryPageUC;
@@ -772,8 +772,8 @@ namespace UpdatePackage
 				m_backgroundWorker.ReportProgress(0, m_ProgressData);
 				System.Threading.Thread.Sleep(50);
 
-				m_TempFileName = System.IO.Path.Combine(targetDir.ToString(), fi.Name);
-				fi.CopyTo(m_TempFileName, true);
+				m_TargetFileName = System.IO.Path.Combine(targetDir.ToString(), fi.Name);
+				fi.CopyTo(m_TargetFileName, true);
 			}
 
 
@@ -838,8 +838,8 @@ namespace UpdatePackage
 				return false;
 			}
 
-			string strSourceFilePathname = string.Empty;
-			string strDestinationFilePathname = string.Empty;
+			string strBackupPathname = string.Empty;
+			string strBackupFileDir = string.Empty;
 			string strDestinationDir = string.Empty;
 
 			try
@@ -851,24 +851,22 @@ namespace UpdatePackage
 				{
 					if (System.IO.File.Exists(strEntry))
 					{
-						// In this method strSourceFilePathname holds the destination path inside
-						// the backup folder, not the source.
-						strSourceFilePathname = strEntry.Replace(UpdateConfiguration.UpdateDirectory, string.Empty);
-						strSourceFilePathname = System.IO.Path.Combine(strDestinationDir, strSourceFilePathname);
+						strBackupPathname = strEntry.Replace(UpdateConfiguration.UpdateDirectory, string.Empty);
+						strBackupPathname = System.IO.Path.Combine(strDestinationDir, strBackupPathname);
 
-						strDestinationFilePathname = System.IO.Path.GetDirectoryName(strSourceFilePathname);
-						if(!System.IO.Directory.Exists(strDestinationFilePathname))
+						strBackupFileDir = System.IO.Path.GetDirectoryName(strBackupPathname);
+						if(!System.IO.Directory.Exists(strBackupFileDir))
 						{
-							System.IO.Directory.CreateDirectory(strDestinationFilePathname);
+							System.IO.Directory.CreateDirectory(strBackupFileDir);
 						}
 
-						System.IO.File.Copy(strEntry, strSourceFilePathname, true);
+						System.IO.File.Copy(strEntry, strBackupPathname, true);
 					}
 					else if (System.IO.Directory.Exists(strEntry))
 					{
-						strSourceFilePathname = strEntry.Replace(UpdateConfiguration.UpdateDirectory, string.Empty);
-						strSourceFilePathname = System.IO.Path.Combine(strDestinationDir, strSourceFilePathname);
-						System.IO.Directory.CreateDirectory(strSourceFilePathname);
+						strBackupPathname = strEntry.Replace(UpdateConfiguration.UpdateDirectory, string.Empty);
+						strBackupPathname = System.IO.Path.Combine(strDestinationDir, strBackupPathname);
+						System.IO.Directory.CreateDirectory(strBackupPathname);
 					}
 
 					m_CurrentProgressValue++;
@@ -886,22 +884,22 @@ namespace UpdatePackage
 				{
 					if (System.IO.File.Exists(strEntry))
 					{
-						strSourceFilePathname = strEntry.Replace(Globals.m_AllUsersProfileDir, string.Empty);
-						strSourceFilePathname = System.IO.Path.Combine(strDestinationDir, strSourceFilePathname);
+						strBackupPathname = strEntry.Replace(Globals.m_AllUsersProfileDir, string.Empty);
+						strBackupPathname = System.IO.Path.Combine(strDestinationDir, strBackupPathname);
 
-						strDestinationFilePathname = System.IO.Path.GetDirectoryName(strSourceFilePathname);
-						if(!System.IO.Directory.Exists(strDestinationFilePathname))
+						strBackupFileDir = System.IO.Path.GetDirectoryName(strBackupPathname);
+						if(!System.IO.Directory.Exists(strBackupFileDir))
 						{
-							System.IO.Directory.CreateDirectory(strDestinationFilePathname);
+							System.IO.Directory.CreateDirectory(strBackupFileDir);
 						}
 
-						System.IO.File.Copy(strEntry, strSourceFilePathname, true);
+						System.IO.File.Copy(strEntry, strBackupPathname, true);
 					}
 					else if (System.IO.Directory.Exists(strEntry))
 					{
-						strSourceFilePathname = strEntry.Replace(Globals.m_AllUsersProfileDir, string.Empty);
-						strSourceFilePathname = System.IO.Path.Combine(strDestinationDir, strSourceFilePathname);
-						System.IO.Directory.CreateDirectory(strSourceFilePathname);
+						strBackupPathname = strEntry.Replace(Globals.m_AllUsersProfileDir, string.Empty);
+						strBackupPathname = System.IO.Path.Combine(strDestinationDir, strBackupPathname);
+						System.IO.Directory.CreateDirectory(strBackupPathname);
 					}
 
 					m_CurrentProgressValue++;
