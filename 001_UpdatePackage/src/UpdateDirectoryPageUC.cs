@@ -90,11 +90,11 @@ namespace UpdatePackage
         m_txtDirectoryValue.Tag = strInstallationDirectory;
         // MeasureText with ModifyString rewrites the string it is given in place, so it works on a
         // copy and leaves UpdateConfiguration.UpdateDirectory untouched.
-        string mytext = string.Copy(UpdateConfiguration.UpdateDirectory);
+        string strShortenedPath = string.Copy(UpdateConfiguration.UpdateDirectory);
         // The shortened path only has to fit inside the box, one pixel narrower than it. Tag keeps
         // the full path and Text shows the shortened one.
-        TextRenderer.MeasureText(mytext, m_txtDirectoryValue.Font, new System.Drawing.Size(m_txtDirectoryValue.Width - 1, 0), TextFormatFlags.ModifyString | TextFormatFlags.PathEllipsis);
-        m_txtDirectoryValue.Text = mytext;
+        TextRenderer.MeasureText(strShortenedPath, m_txtDirectoryValue.Font, new System.Drawing.Size(m_txtDirectoryValue.Width - 1, 0), TextFormatFlags.ModifyString | TextFormatFlags.PathEllipsis);
+        m_txtDirectoryValue.Text = strShortenedPath;
         UpdateFileVersionInfo(false);
 
         // Subscribers are notified only when the default directory exists on this machine.
@@ -168,43 +168,39 @@ namespace UpdatePackage
     {
       int MajorPart, MinorPart, BuildPart;
       // The full path is read from Tag, because Text may hold a shortened path.
-      bool local = (null != m_txtDirectoryValue.Tag) && (0 < ((string)m_txtDirectoryValue.Tag).Length);
-      if (false == local)
+      bool directorySelected = (null != m_txtDirectoryValue.Tag) && (0 < ((string)m_txtDirectoryValue.Tag).Length);
+      if (false == directorySelected)
       {
+        switch (LocalizationHelper.WizardLanguage)
         {
-          switch (LocalizationHelper.WizardLanguage)
-          {
-            case WizardLanguageInfo.German:
-              m_lblError.Text = UpdateDirectoryPageResources.strNoDestinationDirDefined_de;
-              m_picError.Visible = true;
-              m_lblError.Visible = true;
-              break;
-            default:
-              m_lblError.Text = UpdateDirectoryPageResources.strNoDestinationDirDefined_en;
-              m_picError.Visible = true;
-              m_lblError.Visible = true;
-              break;
-          }//switch
-        }
+          case WizardLanguageInfo.German:
+            m_lblError.Text = UpdateDirectoryPageResources.strNoDestinationDirDefined_de;
+            m_picError.Visible = true;
+            m_lblError.Visible = true;
+            break;
+          default:
+            m_lblError.Text = UpdateDirectoryPageResources.strNoDestinationDirDefined_en;
+            m_picError.Visible = true;
+            m_lblError.Visible = true;
+            break;
+        }//switch
         return false;
       }
       else if (false == File.Exists(Path.Combine((string)m_txtDirectoryValue.Tag, "DorroLin.exe")))
       {
+        switch (LocalizationHelper.WizardLanguage)
         {
-          switch (LocalizationHelper.WizardLanguage)
-          {
-            case WizardLanguageInfo.German:
-              m_lblError.Text = UpdateDirectoryPageResources.strNoNcExeFileFound_de;
-              m_picError.Visible = true;
-              m_lblError.Visible = true;
-              break;
-            default:
-              m_lblError.Text = UpdateDirectoryPageResources.strNoNcExeFileFound_en;
-              m_picError.Visible = true;
-              m_lblError.Visible = true;
-              break;
-          }//switch
-        }
+          case WizardLanguageInfo.German:
+            m_lblError.Text = UpdateDirectoryPageResources.strNoNcExeFileFound_de;
+            m_picError.Visible = true;
+            m_lblError.Visible = true;
+            break;
+          default:
+            m_lblError.Text = UpdateDirectoryPageResources.strNoNcExeFileFound_en;
+            m_picError.Visible = true;
+            m_lblError.Visible = true;
+            break;
+        }//switch
         return false;
       }
 
@@ -333,14 +329,14 @@ namespace UpdatePackage
         // Only the product major, minor and build parts are kept for later use.
         UpdateConfiguration.versionOldNcExe = new Version(m_fviNcExe.ProductMajorPart, m_fviNcExe.ProductMinorPart, m_fviNcExe.ProductBuildPart);
       }
-      catch (Exception ex1)
+      catch (Exception ex)
       {
         // Without showErrors the exception is swallowed and the method returns true. If
         // GetVersionInfo threw, m_fviNcExe stays null, so IsConfigurationValid still rejects the
         // directory.
         if (true == showErrors)
         {
-          MessageBox.Show(ex1.Message, Program.MsgBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+          MessageBox.Show(ex.Message, Program.MsgBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
           return false;
         }
       }
@@ -381,9 +377,9 @@ namespace UpdatePackage
           m_txtDirectoryValue.Tag = UpdateConfiguration.UpdateDirectory;
           // MeasureText with ModifyString rewrites the string in place, so the copy keeps the
           // stored directory whole.
-          string mytext = string.Copy(UpdateConfiguration.UpdateDirectory);
-          TextRenderer.MeasureText(mytext, m_txtDirectoryValue.Font, new System.Drawing.Size(m_txtDirectoryValue.Width - 1, 0), TextFormatFlags.ModifyString | TextFormatFlags.PathEllipsis);
-          m_txtDirectoryValue.Text = mytext;
+          string strShortenedPath = string.Copy(UpdateConfiguration.UpdateDirectory);
+          TextRenderer.MeasureText(strShortenedPath, m_txtDirectoryValue.Font, new System.Drawing.Size(m_txtDirectoryValue.Width - 1, 0), TextFormatFlags.ModifyString | TextFormatFlags.PathEllipsis);
+          m_txtDirectoryValue.Text = strShortenedPath;
           bool updateSuccess = UpdateFileVersionInfo(true);
           // Subscribers are told about the new directory only when its version info could be read.
           if (true == updateSuccess)
