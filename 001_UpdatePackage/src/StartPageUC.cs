@@ -152,7 +152,7 @@ namespace UpdatePackage
             {
               m_PrintDocument.Print();
             }
-            catch(Exception Ex)
+            catch(Exception ex)
             {
               String    strMessageBoxCaption = Program.MsgBoxCaption;
 
@@ -163,7 +163,7 @@ namespace UpdatePackage
                 strMessageBoxCaption = strMessageBoxCaption + " - " + m_PrintDocument.PrinterSettings.PrinterName;
               }
 
-              MessageBox.Show(Ex.Message,
+              MessageBox.Show(ex.Message,
                               strMessageBoxCaption,
                               MessageBoxButtons.OK,
                               MessageBoxIcon.Error);
@@ -267,7 +267,7 @@ namespace UpdatePackage
 
           }
 
-          return(0 < coll.Count ? true : false);
+          return(0 < coll.Count);
         }
 
         #endregion Private Methods
