@@ -187,21 +187,21 @@ namespace InstallationFinalizer
                     // Location is the full path of this executable file, so GetDirectoryName below
                     // gives the folder that holds it. The expected layout is
                     // <install>\Tools\InstallationFinalizer\InstallationFinalizer.exe.
-                    DirectoryInfo currentDir = new DirectoryInfo(Assembly.GetExecutingAssembly().Location);
-                    string exeName;
-                    string path = Path.GetDirectoryName(currentDir.FullName); // InstallationFinalizer path
-                    exeName = new DirectoryInfo(path).Name; // ..\InstallationFinalizer
+                    DirectoryInfo exeLocation = new DirectoryInfo(Assembly.GetExecutingAssembly().Location);
+                    string directory;
+                    string path = Path.GetDirectoryName(exeLocation.FullName); // InstallationFinalizer path
+                    directory = new DirectoryInfo(path).Name; // ..\InstallationFinalizer
                     // The tool's own folder must be named exactly InstallationFinalizer. The
                     // comparison is case-sensitive.
-                    if ("InstallationFinalizer" != exeName)
+                    if ("InstallationFinalizer" != directory)
                     {
                         Console.WriteLine("ERROR: " + m_ErrorMsgWrongPath);
                         return;
                     }
 
-                    exeName = new DirectoryInfo(path).Parent.Name; // // ..\Tools
+                    directory = new DirectoryInfo(path).Parent.Name; // ..\Tools
                     // The parent folder must be named exactly Tools.
-                    if ("Tools" != exeName)
+                    if ("Tools" != directory)
                     {
                         Console.WriteLine("ERROR: " + m_ErrorMsgWrongPath);
                         return;
@@ -209,8 +209,8 @@ namespace InstallationFinalizer
 
                     // Two levels up from the tool's folder is the installation root. It is
                     // accepted only if the main program file exists there.
-                    exeName = new DirectoryInfo(path).Parent.Parent.FullName; // // .. LanteRa installation directory
-                    if (!File.Exists(Path.Combine(exeName, "LanteRa61.exe")))
+                    directory = new DirectoryInfo(path).Parent.Parent.FullName; // LanteRa installation directory
+                    if (!File.Exists(Path.Combine(directory, "LanteRa61.exe")))
                     {
                         Console.WriteLine("ERROR: " + m_ErrorMsgWrongPath);
                         return;
@@ -222,14 +222,14 @@ namespace InstallationFinalizer
                     filter = "*.exe";
                     // Only the top level of the installation folder is searched, not subfolders.
                     // All .exe files are queued before all .dll files.
-                    string[] files = Directory.GetFiles(exeName, filter);
+                    string[] files = Directory.GetFiles(directory, filter);
                     for (int i = 0; i < files.Length; i++)
                     {
                         alAssemblies.Add(files[i]);
                     }
                     // DLL files
                     filter = "*.dll";
-                    files = Directory.GetFiles(exeName, filter);
+                    files = Directory.GetFiles(directory, filter);
                     for (int i = 0; i < files.Length; i++)
                     {
                         alAssemblies.Add(files[i]);
@@ -259,7 +259,7 @@ namespace InstallationFinalizer
             {
                 // This is the folder of the runtime this process runs on, so the bitness of this
                 // process decides whether the 32-bit or 64-bit ngen.exe is used.
-                m_NgenFileLocation = RuntimeEnvironment.GetRuntimeDirectory(); // "Yout Volume\\Windows\\Microsoft.NET\\Framework64\\v4.0.30319"
+                m_NgenFileLocation = RuntimeEnvironment.GetRuntimeDirectory(); // "Your Volume\\Windows\\Microsoft.NET\\Framework64\\v4.0.30319"
                 m_NgenFileLocation = Path.Combine(m_NgenFileLocation, "ngen.exe");
                 if (!File.Exists(m_NgenFileLocation))
                 {
