@@ -190,9 +190,9 @@ namespace UpdatePackage
 
                     // 0x80000000 | 0x00040000 | 0x00000001 = 0x80040001. The int cast keeps the
                     // bits and yields a negative value.
-                    UInt32 intReasonFlags = SHTDN_REASON_FLAG_PLANNED | SHTDN_REASON_MAJOR_APPLICATION | SHTDN_REASON_MINOR_MAINTENANCE;
+                    UInt32 reasonFlags = SHTDN_REASON_FLAG_PLANNED | SHTDN_REASON_MAJOR_APPLICATION | SHTDN_REASON_MINOR_MAINTENANCE;
 
-                    ExitWindowsEx(EWX_REBOOT, (int)intReasonFlags);
+                    ExitWindowsEx(EWX_REBOOT, (int)reasonFlags);
                   }
                 }
               }
