@@ -66,7 +66,7 @@ namespace UpdatePackage
 
                 // event handling
                 NcInstallationDirectoryChanged +=
-                    new EventHandler(m_NcInstallationDirectoryChanged);
+                    new EventHandler(CreateBackupPageUC_NcInstallationDirectoryChanged);
 
                 // update member attributes
                 m_SpaceAvailable = 0.0;
@@ -574,7 +574,7 @@ namespace UpdatePackage
         /// <param name="sender">sender object</param>
         /// <param name="e">event data</param>
         private void
-        m_NcInstallationDirectoryChanged(object sender, EventArgs e)
+        CreateBackupPageUC_NcInstallationDirectoryChanged(object sender, EventArgs e)
         {
             // update backup information
             this.UpdateBackupInfo();
